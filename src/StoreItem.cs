@@ -16,7 +16,7 @@ public class StoreItem : MonoBehaviour
 
 
 
-        if (capsuleToBuy.priceEssenceType == Capsule.PriceEssenceType.Blue)
+        if (capsuleToBuy.priceEssenceType == OpenableCapsule.priceType.BlueEssence)
         {
             // Sprite 4 marks blue essence prices and sprite 3 the others. Commas in the grouped
             // number become spaces, so 6300 shows as 6 300 under English formatting.
@@ -31,7 +31,7 @@ public class StoreItem : MonoBehaviour
 
     public void BuyCapsule()
     {
-        if(capsuleToBuy.priceEssenceType == Capsule.PriceEssenceType.Blue)
+        if(capsuleToBuy.priceEssenceType == OpenableCapsule.priceType.BlueEssence)
         {
             // The price is deducted before the bundle loads. A capsule already held, matched by
             // asset name, only raises its count; otherwise it is added.
