@@ -32,6 +32,12 @@ public class ChampionSelectItem : MonoBehaviour
 
     public void SetShard()
     {
+        // On the quick champion select screen there is no draft, so the choice goes to ChampionSelect.
+        if(champSelect.instance == null)
+        {
+            ChampionSelect.instance.selectedShard = championShard;
+            return;
+        }
         // Clears the flag on the previous choice, so only one item is disabled as selected at a
         // time.
         if(champSelect.instance.selectedShard != null)

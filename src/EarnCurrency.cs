@@ -87,7 +87,7 @@ public class EarnCurrency : MonoBehaviour
 
     public void EarnXP()
     {
-        PlayerStats.instance.playerXP += BEPerClick;
+        PlayerStats.instance.playerXP += XPPerClick;
     }
 
     public void ChanceForCurrency()

@@ -54,7 +54,7 @@ public class IdleEarn : MonoBehaviour
         maxBESeconds = 60 - PlayerStats.instance.runeStats.BEPerSecondLevel;
         maxOESeconds = 120 - PlayerStats.instance.runeStats.OEPerSecondLevel;
         maxKeySeconds = 300 - (PlayerStats.instance.runeStats.keyPerSecondLevel * 2);
-        maxChestSeconds = 600 - (PlayerStats.instance.runeStats.BEPerSecondLevel * 4);
+        maxChestSeconds = 600 - (PlayerStats.instance.runeStats.chestPerSecondLevel * 4);
 
         BESeconds += Time.deltaTime;
         if (BESeconds >= maxBESeconds)

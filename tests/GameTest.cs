@@ -23,10 +23,11 @@ public abstract class GameTest : IDisposable
         PlayerStats.playerName = string.Empty;
     }
 
-    /// <summary>The first scene as the start builds it, after its first frame.</summary>
+    /// <summary>The first scene as the start builds it, after its first frame, without the boot into the splash screen.</summary>
     protected static void FirstScene()
     {
         Start.FirstScene();
+        UnityEngine.Object.Destroy(UnityEngine.Object.FindObjectOfType<BootUpGame>().gameObject);
         Host.Frame();
     }
 
