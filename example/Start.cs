@@ -34,10 +34,9 @@ public static class Start
         Console.WriteLine("Splash screen shows the username \"" + splashScreen.usernameText.text + "\"; pressing Play");
         splashScreen.LoadProfile();
         RunUntil("Profile");
-        bool newPlayer = welcomePanel.gameObject.activeSelf;
         Host.Frame(0.1f);
         Host.Frame(0.1f);
-        Console.WriteLine(newPlayer && welcomePanel != null ? "New player: the welcome gift was given and saved" : "Returning player: the save was loaded, the welcome panel went");
+        Console.WriteLine(welcomePanel != null ? "New player: the welcome gift was given and saved" : "Returning player: the save was loaded, the welcome panel went");
         PlayerStats stats = PlayerStats.instance;
         Console.WriteLine($"Level {stats.playerLevel}, XP {stats.playerXP}, blue essence {Currency.blueEssence}, orange essence {Currency.orangeEssence}, chests {Currency.numberOfChests}, keys {Currency.numberOfKeys}");
         Console.WriteLine("Champions: " + string.Join(", ", PlayerInventory.instance.playerInventoryChampions.Select(c => c.shardObject.shardName)));
