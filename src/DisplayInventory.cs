@@ -69,6 +69,7 @@ public class DisplayInventory : MonoBehaviour
             skinInfoPanel.skinName = playerInventoryScript.playerInventorySkins[i].shardObject.shardName;
             skinInfoPanel.rarity = playerInventoryScript.playerInventorySkins[i].shardObject.rarity.ToString();
             skinInfoPanel.isLegacy = playerInventoryScript.playerInventorySkins[i].shardObject.isLegacy;
+            skinInfoPanel.numTimesOwned = playerInventoryScript.playerInventorySkins[i].shardObject.shardStat.shardsOwned;
             skinInfoPanel.image = playerInventoryScript.playerInventorySkins[i].shardObject.image.texture;
             skinInfoPanel.RPPrice = playerInventoryScript.playerInventorySkins[i].shardObject.RPPrice;
         }

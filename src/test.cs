@@ -32,6 +32,7 @@ public class test : MonoBehaviour
             Shard shardToAdd = champion.LoadAsset<Shard>("New shard " + i);
           
             GameObject collectionItemGO = Instantiate(prefab, parentGO.transform);
+            collectionItemGO.name = shardToAdd.shardName;
             collectionItemGO.GetComponent<Image>().sprite = shardToAdd.minImage;
             CollectionItem cItemScript = collectionItemGO.GetComponent<CollectionItem>();
 
