@@ -287,7 +287,6 @@ public class ProfileTests : GameTest
     public void MasteryLevelsAtItsThresholdUpToSevenAndTheHeldButtonNeedsEssence()
     {
         FirstScene();
-        Frames(60);
         test collection = Collection(out ItemInfoPanel info, out _);
         CollectionItem item = collection.parentGO.transform.GetChild(0).GetComponent<CollectionItem>();
         Assert.Equal("art 8", item.masteryImage.sprite.name);
