@@ -56,9 +56,8 @@ public class InventoryMaterialButtonControl : MonoBehaviour
     /// </summary>
     private void FixedUpdate()
     {
-        // Checked first, so when both chest and token are active, only the chest button is
-        // disabled.
-        if(chest.activeInHierarchy && token.activeInHierarchy)
+        // Checked first, so while the chest view is active, only the chest button is disabled.
+        if(chest.activeInHierarchy)
         {
             chestBtn.interactable = false;
             keyBtn.interactable = true;
