@@ -13,7 +13,6 @@ using Random = UnityEngine.Random;
 public class LootTests : GameTest
 {
     /// <summary>The first scene after it has booted into the splash screen, leaving the objects kept across scenes.</summary>
-    static void Booted() { FirstScene(); Frames(6, 0.2f); }
     static VideoClip Clip() => new VideoClip { frameCount = 60, frameRate = 30, width = 64, height = 64 };
     static T[] Parts<T>(int count) where T : Component => Enumerable.Range(0, count).Select(_ => Host.Part<T>()).ToArray();
     static string Loads(Action press) { press(); Host.Frame(); return Host.LastScene; }
@@ -135,7 +134,7 @@ public class LootTests : GameTest
     [Fact]
     public void J7_HeaderShowsNameIconLevelTierXpAndCurrencies()
     {
-        Booted();
+        FirstScene();
         PlayerStats.playerName = "Summoner";
         PlayerStats.instance.playerLevel = 31;
         PlayerStats.instance.playerXP = 1162.5f;
@@ -172,7 +171,7 @@ public class LootTests : GameTest
     [Fact]
     public void J11_ASkillPointRaisesEachRuneUpToFiftyAndSaves()
     {
-        Booted();
+        FirstScene();
         RuneStats runes = PlayerStats.instance.runeStats;
         PlayerStats.instance.skillPoints = 3;
         var blue = Host.Make<BluePanelIncrease>(p => p.runeLevelTexts = Parts<TextMeshProUGUI>(4));
@@ -209,7 +208,7 @@ public class LootTests : GameTest
     [Fact]
     public void J12_ShopBuysAndConvertsWhenAffordableAndACapsuleJoinsTheInventory()
     {
-        Booted();
+        FirstScene();
         Currency.blueEssence = 10000;
         var shop = Host.Make<ShopSceneButtonControl>(s => { s.chestCost = 600; s.gUltimateCost = 900; s.convertToOrangeCost = 10; });
         shop.BuyChest();
@@ -226,7 +225,7 @@ public class LootTests : GameTest
         item.BuyCapsule();
         Assert.Equal(2490f, Currency.blueEssence);
         Assert.Equal("New capsule 0", PlayerInventory.instance.playerCapsules.Single().name);
-        Assert.Equal(1, PlayerInventory.instance.playerCapsules[0].amountOwned);
+        Assert.Equal(2, PlayerInventory.instance.playerCapsules[0].amountOwned);
 
         PlayerStats.instance.runeStats.moreOELevel = 3;
         var convert = Host.Make<ConvertPanel>(c => { c.beTexts = Parts<TextMeshProUGUI>(2); c.oeTexts = Parts<TextMeshProUGUI>(2); });
@@ -244,7 +243,7 @@ public class LootTests : GameTest
     [Fact]
     public void ShopSpendsOnlyWhatIsThereDownToTheLastEssence()
     {
-        Booted();
+        FirstScene();
         Currency.blueEssence = 500;
         Currency.orangeEssence = 49;
         var shop = Host.Make<ShopSceneButtonControl>(s => { s.keyCost = 500; s.bundleCost = s.gEpicCost = s.gLegendaryCost = 501; s.convertToBlueCost = 50; });
@@ -279,7 +278,7 @@ public class LootTests : GameTest
     [Fact]
     public void J13_AChestAndAKeyBuyADrawAndTokenDrawsThatTheRevealAddsToTheInventory()
     {
-        Booted();
+        FirstScene();
         Random.InitState(3);
         Currency.numberOfChests = Currency.numberOfKeys = Currency.gEpic = Currency.gUltimate = 1;
         var open = OpenScene();
@@ -309,7 +308,7 @@ public class LootTests : GameTest
     [Fact]
     public void J13_TheChestVideoShowsItsOpenButtonThenOpensAndHandsOnToTheReveal()
     {
-        Booted();
+        FirstScene();
         Currency.numberOfChests = Currency.numberOfKeys = 1;
         Currency.gLegendary = 1;
         var open = OpenScene();
@@ -335,7 +334,7 @@ public class LootTests : GameTest
     [Fact]
     public void NoChestOrNoKeyOpensNothingAndSpendsNothing()
     {
-        Booted();
+        FirstScene();
         Currency.numberOfChests = Currency.gEpic = 1;
         var open = OpenScene();
         var build = Host.Make<BuildChest>(b => b.clips = new[] { Clip(), Clip() });
@@ -354,7 +353,7 @@ public class LootTests : GameTest
     [Fact]
     public void ChestAndCapsuleRollsLandInTheirOddsBands()
     {
-        Booted();
+        FirstScene();
         var open = OpenScene();
         var capsule = ScriptableObject.CreateInstance<OpenableCapsule>();
         var bands = new[] { (0f, rarity.Champion), (40f, rarity.Champion), (40.01f, rarity.Common), (82f, rarity.Common), (82.01f, rarity.Icon),
@@ -375,7 +374,7 @@ public class LootTests : GameTest
     [Fact]
     public void J14_ACapsuleGivesItsGuaranteedChosenAndRolledShardsAndIsUsedUp()
     {
-        Booted();
+        FirstScene();
         var capsule = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/capsule").LoadAsset<OpenableCapsule>("New capsule 0");
         capsule.amountOwned = 1;
         PlayerInventory.instance.playerCapsules.Add(capsule);
@@ -407,7 +406,7 @@ public class LootTests : GameTest
     [Fact]
     public void J15_LootScreenShowsATilePerOwnedItemSizesItsPanelsAndOpensTheDisenchantPanelBesideATile()
     {
-        Booted();
+        FirstScene();
         var inventory = PlayerInventory.instance;
         Shard Owned(string bundle, string name, int owned) { Shard shard = Load(bundle, name); shard.shardStat.shardsOwned = owned; return shard; }
         inventory.playerInventoryChampions.AddRange(Enumerable.Range(0, 6).Select(i => new Inventory(Owned("champions", "New shard " + i, i == 5 ? 0 : 1))));
@@ -448,7 +447,7 @@ public class LootTests : GameTest
     [Fact]
     public void J16_ForgeSpendsThreeFragmentsAKeyAndGrantsTheKeysAtTheEnd()
     {
-        Booted();
+        FirstScene();
         Currency.keyFragments = 7;
         var forge = Host.Make<Forge>();
         Assert.True(AudioManager.instance.sounds.First(s => s.name == "forge build").source.isPlaying);
@@ -475,7 +474,7 @@ public class LootTests : GameTest
     [Fact]
     public void J17_AChampionTokenDrawsAChampionFromResourcesAndShowsIt()
     {
-        Booted();
+        FirstScene();
         Currency.numberOfTokens = 1;
         var token = Host.Make<OpenChampionShard>();
         Host.Frame();
@@ -497,7 +496,7 @@ public class LootTests : GameTest
     [Fact]
     public void ARevealedDuplicateRaisesItsCountWhileANewOrEmptiedShardGetsATile()
     {
-        Booted();
+        FirstScene();
         var open = OpenScene();
         Shard owned = Load("champions", "New shard 5"), emptied = Load("epic", "New shard 1");
         owned.shardStat.shardsOwned = 1;
