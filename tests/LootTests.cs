@@ -12,7 +12,6 @@ using Random = UnityEngine.Random;
 
 public class LootTests : GameTest
 {
-    /// <summary>The first scene after it has booted into the splash screen, leaving the objects kept across scenes.</summary>
     static VideoClip Clip() => new VideoClip { frameCount = 60, frameRate = 30, width = 64, height = 64 };
     static T[] Parts<T>(int count) where T : Component => Enumerable.Range(0, count).Select(_ => Host.Part<T>()).ToArray();
     static string Loads(Action press) { press(); Host.Frame(); return Host.LastScene; }
