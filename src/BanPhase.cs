@@ -100,6 +100,7 @@ public class BanPhase : MonoBehaviour
                 enemyBanned[i].sprite = enemyBannedShards[i].minImage;
             }
             finalisationPanel.SetActive(true);
+            champSelect.instance.phase = 2;
         }
         else
         {

@@ -223,6 +223,9 @@ public class ClashGameManager : MonoBehaviour {
             AudioManager.instance.StopAll();
             AudioManager.instance.Play("Defeat music");
         }
+        champSelect.instance.fightPhaseScript.xpReward = levelScore.valueToAdd;
+        champSelect.instance.fightPhaseScript.masteryReward = masteryScore.valueToAdd;
+        champSelect.instance.fightPhaseScript.beReward = beScore.valueToAdd;
     }
 
     public void EnableStatScreen() {
