@@ -56,7 +56,6 @@ public class PrepareVideo : MonoBehaviour
                 if (clips.Count > 0)
                 {
                     player.clip = clips[0];
-                    player.Play();
                     clips.RemoveAt(0);
                 }
                 else

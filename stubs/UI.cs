@@ -110,7 +110,7 @@ namespace UnityEngine.Video
         public double frameRate = 30;
     }
 
-    /// <summary>Plays on enable; the frame follows game time while playing and stops at the last frame.</summary>
+    /// <summary>Plays on enable and a new clip starts at frame 0; the frame follows game time while playing and stops at the last frame.</summary>
     public class VideoPlayer : Behaviour
     {
         VideoClip current;
@@ -119,7 +119,17 @@ namespace UnityEngine.Video
         public bool isLooping;
         public RenderTexture targetTexture;
 
-        public VideoClip clip { get => current; set { current = value; seconds = 0; } }
+        public VideoClip clip
+        {
+            get => current;
+            set
+            {
+                if (current == value) return;
+                current = value;
+                seconds = 0;
+                playing = true;
+            }
+        }
         public long frame => current ? Math.Min((long)(seconds * current.frameRate + 1e-6), (long)current.frameCount) : -1;
         public bool isPlaying => playing;
 

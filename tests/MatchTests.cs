@@ -15,12 +15,6 @@ public class MatchTests : GameTest
 
     static List<Image> Slots(int depth = 3) => Enumerable.Range(0, 5).Select(_ => Slot(depth)).ToList();
 
-    static void Booted()
-    {
-        FirstScene();
-        Host.Frame(1f);
-    }
-
     static void NoErrors() => Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));
 
     static void Own(params int[] champions)
@@ -70,7 +64,7 @@ public class MatchTests : GameTest
     [Fact]
     public void J23_DraftBansPicksSkinsFightAndUpgrades()
     {
-        Booted();
+        FirstScene();
         Own(7, 8, 9);
         Shard skin = Load("common", "New shard 0");
         PlayerInventory.instance.playerInventorySkins.Add(new Inventory(skin));
@@ -124,7 +118,7 @@ public class MatchTests : GameTest
     [Fact]
     public void DraftEnemiesSkipTakenAndBannedChampionsAndPickTimeoutLoadsEarn1()
     {
-        Booted();
+        FirstScene();
         Own(0, 1, 2, 3, 4, 5, 6, 7);
         PlayerStats.instance.numberOfChampions = 2;
         champSelect c = Draft(0, 2);
@@ -159,7 +153,7 @@ public class MatchTests : GameTest
     /// <summary>A one-champion draft taken to the fight phase, with its champion chosen to fight.</summary>
     static champSelect Fighter()
     {
-        Booted();
+        FirstScene();
         Own(7);
         champSelect c = Draft(0, 3);
         Host.Frame();
@@ -205,7 +199,7 @@ public class MatchTests : GameTest
     [Fact]
     public void J25_ClickerFightGoldMinionsWavesKillsAndTheEnd()
     {
-        Booted();
+        FirstScene();
         Host.Make<ModeSelect>(m => m.difficulty = 3).ContinueButton();
         GameObject[] minions = Enumerable.Range(0, 6).Select(_ => Host.Prefab<Animator>().gameObject).ToArray();
         var lanes = new[] { new RuntimeAnimatorController(), new RuntimeAnimatorController(), new RuntimeAnimatorController() };
