@@ -18,8 +18,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) : this(x, y, 0) { }
-        public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -78,11 +76,7 @@ namespace UnityEngine
             Console.Error.WriteLine(message);
         }
 
-        static void Write(string line)
-        {
-            Host.Log.Add(line);
-            if (Host.Echo) Console.WriteLine(line);
-        }
+        static void Write(string line) => Host.Log.Add(line);
     }
 
     public enum KeyCode { None, Space, L }

@@ -87,7 +87,6 @@ public class EffectTests : GameTest
     public void J31_EffectsDoWhatTheySay()
     {
         FirstScene();
-        Host.Frame(1f);
         RotateCircle circle = Host.Make<RotateCircle>(r => r.rotateSpeed = 90);
         GameObject shown = new GameObject();
         shown.SetActive(false);
