@@ -88,7 +88,7 @@ public class BanPhase : MonoBehaviour
             banButton.interactable = false;
         }
 
-        // Runs every frame once bans reach zero, so the enemy ban images are refreshed each frame.
+        // Once bans reach zero, the enemy bans show and the draft moves on to the pick phase.
         // enemyBanned needs at least as many slots as enemyBannedShards.
         if (bansLeft <= 0)
         {
