@@ -57,7 +57,7 @@ namespace UnityEngine
         /// <summary>Leaves out the maximum.</summary>
         public static int Range(int minInclusive, int maxExclusive) => maxExclusive <= minInclusive ? minInclusive : random.Next(minInclusive, maxExclusive);
         /// <summary>Takes both ends.</summary>
-        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)random.NextDouble() * (maxInclusive - minInclusive);
+        public static float Range(float minInclusive, float maxInclusive) => minInclusive + random.Next() / (float)(int.MaxValue - 1) * (maxInclusive - minInclusive);
     }
 
     public static class Time
