@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Persistent singleton counting the chests left before an ad is offered.
+/// Persistent singleton counting down the chests left; each chest opened takes one.
 /// </summary>
 public class ADManager : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// The player's ranking stats; nothing reads them yet.
+/// The player's ranking stats, held by PlayerStats.
 /// </summary>
 [Serializable]
 public class Ranking

@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// A rune's name, description and image, shown by SetRuneInfo.
+/// </summary>
 [CreateAssetMenu(fileName = "New Rune", menuName = "Inventory/Rune")]
 public class Rune : ScriptableObject
 {

@@ -90,7 +90,7 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     /// <summary>A load takes effect at the end of the frame: the host is told the scene's name.</summary>
     public static class SceneManager
@@ -131,7 +131,6 @@ namespace UnityEngine.Video
             }
         }
         public long frame => current ? Math.Min((long)(seconds * current.frameRate + 1e-6), (long)current.frameCount) : -1;
-        public bool isPlaying => playing;
 
         public void Play()
         {
@@ -155,7 +154,7 @@ namespace UnityEngine.Video
 
 namespace TMPro
 {
-    public enum TextAlignmentOptions { Left, Center, Right }
+    public enum TextAlignmentOptions { Center }
 
     public class TMP_Text : UnityEngine.UI.Graphic
     {

@@ -56,7 +56,7 @@ public class StartTests : GameTest
         Assert.Equal("New shard 0", PlayerInventory.instance.playerSummonerIcons.Single().shardObject.name);
         Assert.Equal(1, Currency.numberOfChests);
         Assert.Equal(1, Currency.numberOfKeys);
-        Assert.NotNull(panel);
+        Assert.True(panel != null);
 
         Restart();
         panel = Host.Make<WelcomePanel>();
