@@ -27,8 +27,8 @@ public class BluePanelIncrease : MonoBehaviour
         if (PlayerStats.instance.runeStats.BEPerSecondLevel < 50 && PlayerStats.instance.skillPoints > 0)
         {
             PlayerStats.instance.runeStats.BEPerSecondLevel++;
-            SaveGameLoot.instance.SaveGame();
             PlayerStats.instance.skillPoints -= 1;
+            SaveGameLoot.instance.SaveGame();
         }
     }
 
@@ -40,8 +40,8 @@ public class BluePanelIncrease : MonoBehaviour
         if (PlayerStats.instance.runeStats.OEPerSecondLevel < 50 && PlayerStats.instance.skillPoints > 0)
         {
             PlayerStats.instance.runeStats.OEPerSecondLevel++;
-            SaveGameLoot.instance.SaveGame();
             PlayerStats.instance.skillPoints -= 1;
+            SaveGameLoot.instance.SaveGame();
         }
     }
 
@@ -53,8 +53,8 @@ public class BluePanelIncrease : MonoBehaviour
         if (PlayerStats.instance.runeStats.keyPerSecondLevel < 50 && PlayerStats.instance.skillPoints > 0)
         {
             PlayerStats.instance.runeStats.keyPerSecondLevel++;
-            SaveGameLoot.instance.SaveGame();
             PlayerStats.instance.skillPoints -= 1;
+            SaveGameLoot.instance.SaveGame();
         }
     }
 
@@ -66,8 +66,8 @@ public class BluePanelIncrease : MonoBehaviour
         if (PlayerStats.instance.runeStats.chestPerSecondLevel < 50 && PlayerStats.instance.skillPoints > 0)
         {
             PlayerStats.instance.runeStats.chestPerSecondLevel++;
-            SaveGameLoot.instance.SaveGame();
             PlayerStats.instance.skillPoints -= 1;
+            SaveGameLoot.instance.SaveGame();
         }
     }
 

@@ -27,8 +27,8 @@ public class GreenPanelIncrease : MonoBehaviour
         if (PlayerStats.instance.runeStats.OEPerClickFillLevel < 50 && PlayerStats.instance.skillPoints > 0)
         {
             PlayerStats.instance.runeStats.OEPerClickFillLevel += 1;
-            SaveGameLoot.instance.SaveGame();
             PlayerStats.instance.skillPoints -= 1;
+            SaveGameLoot.instance.SaveGame();
         }
     }
 
@@ -37,8 +37,8 @@ public class GreenPanelIncrease : MonoBehaviour
         if (PlayerStats.instance.runeStats.keyPerClickFillLevel < 50 && PlayerStats.instance.skillPoints > 0)
         {
             PlayerStats.instance.runeStats.keyPerClickFillLevel += 1;
-            SaveGameLoot.instance.SaveGame();
             PlayerStats.instance.skillPoints -= 1;
+            SaveGameLoot.instance.SaveGame();
         }
     }
 
@@ -47,8 +47,8 @@ public class GreenPanelIncrease : MonoBehaviour
         if (PlayerStats.instance.runeStats.chestPerClickFillLevel < 50 && PlayerStats.instance.skillPoints > 0)
         {
             PlayerStats.instance.runeStats.chestPerClickFillLevel += 1;
-            SaveGameLoot.instance.SaveGame();
             PlayerStats.instance.skillPoints -= 1;
+            SaveGameLoot.instance.SaveGame();
         }
     }
 
@@ -57,8 +57,8 @@ public class GreenPanelIncrease : MonoBehaviour
         if (PlayerStats.instance.runeStats.BEPerClickFillLevel < 50 && PlayerStats.instance.skillPoints > 0)
         {
             PlayerStats.instance.runeStats.BEPerClickFillLevel += 1;
-            SaveGameLoot.instance.SaveGame();
             PlayerStats.instance.skillPoints -= 1;
+            SaveGameLoot.instance.SaveGame();
         }
     }
 }

@@ -25,12 +25,10 @@ public class OrangePanelIncrease : MonoBehaviour
         if (PlayerStats.instance.runeStats.moreOELevel < 50 && PlayerStats.instance.skillPoints > 0)
         {
             PlayerStats.instance.runeStats.moreOELevel++;
-            SaveGameLoot.instance.SaveGame();
 
 
-            // The skill point is taken after the save, so the saved data still counts the point
-            // just spent.
             PlayerStats.instance.skillPoints--;
+            SaveGameLoot.instance.SaveGame();
         }
     }
 
@@ -39,10 +37,10 @@ public class OrangePanelIncrease : MonoBehaviour
        if (PlayerStats.instance.runeStats.moreBELevel < 50 && PlayerStats.instance.skillPoints > 0)
         {
             PlayerStats.instance.runeStats.moreBELevel++;
-            SaveGameLoot.instance.SaveGame();
 
 
             PlayerStats.instance.skillPoints--;
+            SaveGameLoot.instance.SaveGame();
         }
     }
 
@@ -51,10 +49,10 @@ public class OrangePanelIncrease : MonoBehaviour
         if (PlayerStats.instance.runeStats.moreXPLevel < 50 && PlayerStats.instance.skillPoints > 0)
         {
             PlayerStats.instance.runeStats.moreXPLevel++;
-            SaveGameLoot.instance.SaveGame();
 
 
             PlayerStats.instance.skillPoints--;
+            SaveGameLoot.instance.SaveGame();
         }
     }
 
@@ -63,10 +61,10 @@ public class OrangePanelIncrease : MonoBehaviour
         if (PlayerStats.instance.runeStats.moreMasteryLevel < 50 && PlayerStats.instance.skillPoints > 0)
         {
             PlayerStats.instance.runeStats.moreMasteryLevel++;
-            SaveGameLoot.instance.SaveGame();
 
 
             PlayerStats.instance.skillPoints--;
+            SaveGameLoot.instance.SaveGame();
         }
     }
 }

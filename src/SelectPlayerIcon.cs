@@ -112,8 +112,7 @@ public class SelectPlayerIcon : MonoBehaviour
 
     public void SelectIcon()
     {
-        // Takes the first Image on this object or its children, then saves and closes the panel.
-        PlayerStats.instance.summonerIcon = GetComponentInChildren<Image>().sprite;
+        // Saves the icon chosen with SelectableIcon.SelectIcon and closes the panel.
         SaveGameLoot.instance.SaveGame();
         gameObject.SetActive(false);
     }

@@ -33,31 +33,11 @@ public class StoreItem : MonoBehaviour
     {
         if(capsuleToBuy.priceEssenceType == OpenableCapsule.priceType.BlueEssence)
         {
-            // The price is deducted before the bundle loads. A capsule already held, matched by
-            // asset name, only raises its count; otherwise it is added.
+            // The price is deducted before the bundle loads.
             if(Currency.blueEssence >= capsuleToBuy.price)
             {
                 Currency.blueEssence -= capsuleToBuy.price;  //Deducts BE
-
-                // ADD CAPSULES
-                AssetBundle capsules = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/capsule");
-                OpenableCapsule caps = capsules.LoadAsset<OpenableCapsule>(capsuleToBuy.name);
-
-                for(int i = 0; i < PlayerInventory.instance.playerCapsules.Count; i++)
-                {
-                    if(PlayerInventory.instance.playerCapsules[i].name == caps.name)
-                    {
-                        PlayerInventory.instance.playerCapsules[i].amountOwned++;
-                        // The bundle is unloaded on both paths because loading it again while it
-                        // is loaded fails. Unload(false) keeps the loaded capsule usable.
-                        capsules.Unload(false);
-                        return;
-                    }
-                }
-                
-                PlayerInventory.instance.playerCapsules.Add(caps);
-
-                capsules.Unload(false);
+                AddCapsule();
             }
         }
         else
@@ -65,9 +45,34 @@ public class StoreItem : MonoBehaviour
             if (Currency.orangeEssence >= capsuleToBuy.price)
             {
                 Currency.orangeEssence -= capsuleToBuy.price;
-
-
+                AddCapsule();
             }
         }
+    }
+
+    /// <summary>
+    /// A capsule already held, matched by asset name, only raises its count; otherwise it is added.
+    /// </summary>
+    void AddCapsule()
+    {
+        // ADD CAPSULES
+        AssetBundle capsules = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/capsule");
+        OpenableCapsule caps = capsules.LoadAsset<OpenableCapsule>(capsuleToBuy.name);
+
+        for(int i = 0; i < PlayerInventory.instance.playerCapsules.Count; i++)
+        {
+            if(PlayerInventory.instance.playerCapsules[i].name == caps.name)
+            {
+                PlayerInventory.instance.playerCapsules[i].amountOwned++;
+                // The bundle is unloaded on both paths because loading it again while it
+                // is loaded fails. Unload(false) keeps the loaded capsule usable.
+                capsules.Unload(false);
+                return;
+            }
+        }
+
+        PlayerInventory.instance.playerCapsules.Add(caps);
+
+        capsules.Unload(false);
     }
 }

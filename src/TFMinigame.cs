@@ -96,6 +96,7 @@ public class TFMinigame : MonoBehaviour
        if(currentBet <= 0)
         {
             isPlaying = false;
+            isBeted = false;
         }
 
         if(currentBet > 0 && isPlaying == true && ischangingCards == false)
@@ -165,6 +166,7 @@ public class TFMinigame : MonoBehaviour
             if (currentBet > 0 && Currency.blueEssence >= currentBet)
             {
                 Currency.blueEssence -= (int)currentBet;
+                isBeted = true;
                 isPlaying = true;
                 ischangingCards = true;
             }

@@ -45,6 +45,13 @@ public class EffectTests : GameTest
         Assert.Equal(won, game.currentBet);
         game.CashOut();
         Assert.Equal(900f + won, Currency.blueEssence);
+        Host.Frame();
+        Bet(game, "80");
+        game.image.texture = cards[0];
+        game.StopGame();
+        Host.Frame(0.25f);
+        game.StartGame();
+        Assert.Equal(820f + won, Currency.blueEssence);
     }
 
     [Fact]

@@ -183,6 +183,7 @@ public class LootTests : GameTest
         Assert.Equal((1, 1, 1, 0), (runes.chestPerSecondLevel, runes.moreXPLevel, runes.OEPerClickFillLevel, PlayerStats.instance.skillPoints));
         Assert.Equal(("1/50", "1/50", "1/50"), (blue.runeLevelTexts[3].text, orange.runeLevelTexts[2].text, green.runeLevelTexts[0].text));
         Assert.Contains("\"OEPerClickFillLevel\":1", Saved("playerStats.sav"));
+        Assert.Contains("\"skillPoints\":0", Saved("playerStats.sav"));
 
         blue.IncreaseBEPerSecond();
         orange.IncreaseMoreOE();
@@ -216,8 +217,8 @@ public class LootTests : GameTest
         Assert.Equal((8490f, 1, 1, 1f), (Currency.blueEssence, Currency.numberOfChests, Currency.gUltimate, Currency.orangeEssence));
         Assert.Contains("\"chests\":1", Saved("playerStats.sav"));
 
-        var capsule = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/capsule").LoadAsset<OpenableCapsule>("New capsule 0");
-        var item = Host.Make<StoreItem>(s => s.capsuleToBuy = capsule);
+        var capsules = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/capsule");
+        var item = Host.Make<StoreItem>(s => s.capsuleToBuy = capsules.LoadAsset<OpenableCapsule>("New capsule 0"));
         Host.Frame();
         Assert.Equal(("Champion capsule", "<sprite=4> 3 000"), (item.itemText.text, item.itemPrice.text));
         item.BuyCapsule();
@@ -237,6 +238,8 @@ public class LootTests : GameTest
         Assert.Equal((2390f, 61f), (Currency.blueEssence, Currency.orangeEssence));
         convert.OEToBE();
         Assert.Equal((2391f, 60f), (Currency.blueEssence, Currency.orangeEssence));
+        Host.Make<StoreItem>(s => s.capsuleToBuy = capsules.LoadAsset<OpenableCapsule>("New capsule 1")).BuyCapsule();
+        Assert.Equal((10f, "New capsule 1"), (Currency.orangeEssence, PlayerInventory.instance.playerCapsules[1].name));
     }
 
     [Fact]

@@ -177,14 +177,15 @@ public class ProfileTests : GameTest
         Assert.Equal("Showing icons 1 - 32", panel.pageText.text);
         Assert.False(panel.decreaseButton.interactable);
 
+        panel.iconImages[2].GetComponent<SelectableIcon>().SelectIcon();
         panel.SelectIcon();
-        Assert.Equal("0", PlayerStats.instance.summonerIcon.name);
+        Assert.Equal("3", PlayerStats.instance.summonerIcon.name);
         Assert.False(panel.gameObject.activeSelf);
-        Assert.Contains("\"summonerIconName\":\"0\"", File.ReadAllText(saveFolder + "/playerStats.sav"));
+        Assert.Contains("\"summonerIconName\":\"3\"", File.ReadAllText(saveFolder + "/playerStats.sav"));
 
         Host.Reset();
         FirstScene();
-        Assert.Equal("0", PlayerStats.instance.summonerIcon.name);
+        Assert.Equal("3", PlayerStats.instance.summonerIcon.name);
     }
 
     [Fact]
