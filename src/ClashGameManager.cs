@@ -197,7 +197,37 @@ public class ClashGameManager : MonoBehaviour {
             playerChampion.GetComponent<Structure>().SelectStructure();
         }
 
+        // It presses once a frame until its target falls; the frame after the last press lets the
+        // structure count for the enemy before the turn passes back.
+        while (selectedStructure.health > 0) {
+            Attack();
+            yield return null;
+        }
+        EndAttack();
+
         coroutineIsStarted = false;
+    }
+
+    /// <summary>
+    /// The panel's attack button: one click on the selected structure, counted for the side whose
+    /// turn it is.
+    /// </summary>
+    public void Attack() {
+        selectedStructure.health--;
+        if (isPlayerTurn) {
+            totalPlayerClicks++;
+        } else {
+            totalEnemyClicks++;
+        }
+    }
+
+    /// <summary>
+    /// Ends the attack: the panel closes and the turn passes to the other side, to the enemy only
+    /// while it has a token.
+    /// </summary>
+    public void EndAttack() {
+        panelGO.SetActive(false);
+        isPlayerTurn = !isPlayerTurn || enemyAttackTokens <= 0;
     }
 
     /// <summary>

@@ -168,19 +168,27 @@ public class MatchTests : GameTest
     {
         Button button = Host.Part<Image>().gameObject.AddComponent<Button>();
         button.interactable = false;
-        button.gameObject.AddComponent<Structure>().health = 1;
+        button.gameObject.AddComponent<Structure>().health = 2;
         return button;
     }
 
     static List<Button> Lane(int length) => Enumerable.Range(0, length).Select(_ => Building()).ToList();
 
+    /// <summary>
+    /// The player's turn as the panel's buttons play it: select, press until the building falls, end;
+    /// then the enemy's turn, when it has one.
+    /// </summary>
     static void Raze(Button building)
     {
-        building.GetComponent<Structure>().health = 0;
+        Structure structure = building.GetComponent<Structure>();
+        structure.SelectStructure();
+        while (structure.health > 0) ClashGameManager.instance.Attack();
         Frames(2);
+        ClashGameManager.instance.EndAttack();
+        Frames(10, 0.5f);
     }
 
-    static ClashGameManager Clash()
+    static ClashGameManager Clash(int enemyTokens)
     {
         var be = Host.Make<BEScoreCountup>(active: false);
         var level = Host.Make<LevelScoreCountup>(l => l.beGO = be.gameObject, active: false);
@@ -192,7 +200,7 @@ public class MatchTests : GameTest
             (g.enemyTop, g.enemyMid, g.enemyBot, g.enemyNexus, g.enemyChampion) = (Lane(2), Lane(1), Lane(1), Lane(1), Building());
             g.isVictoryPanel = new[] { Off(), Off() };
             (g.beScore, g.levelScore, g.masteryScore) = (be, level, mastery);
-            (g.playerAttackTokens, g.enemyAttackTokens, g.isPlayerTurn) = (1, 1, true);
+            (g.playerAttackTokens, g.enemyAttackTokens, g.isPlayerTurn) = (6, enemyTokens, true);
         });
     }
 
@@ -248,29 +256,32 @@ public class MatchTests : GameTest
     }
 
     [Fact]
-    public void J26_ClashTokensEnemyAttackRazingAndDefeatRewards()
+    public void J26_ClashTurnsPassFromTheFirstSelectionToADefeatAndToAVictoryWithRewards()
     {
         champSelect c = Fighter();
-        ClashGameManager g = Clash();
+        ClashGameManager g = Clash(5);
         Host.Frame();
         Structure target = g.enemyTop[0].GetComponent<Structure>();
         target.SelectStructure();
-        Assert.True(g.playerAttackTokens == 0 && g.panelGO.activeSelf && g.selectedStructure == target);
-        (target.health, g.totalPlayerClicks) = (0, 200);
+        Assert.True(g.playerAttackTokens == 5 && g.panelGO.activeSelf && g.selectedStructure == target);
+        g.Attack();
+        Assert.Equal((1, 1f), (target.health, g.totalPlayerClicks));
+        g.Attack();
         Frames(2);
-        Assert.True(target == null && g.totalPlayerStructuresDestroyed == 1 && g.enemyTop.Count == 1);
-
-        g.panelGO.SetActive(false);
-        g.isPlayerTurn = false;
-        Frames(2, 1f);
-        Assert.False(g.panelGO.activeSelf);
-        Frames(2, 1f);
-        Assert.True(g.enemyAttackTokens == 0 && g.panelGO.activeSelf && g.selectedStructure == g.playerTop[0].GetComponent<Structure>());
-        Raze(g.playerChampion);
-        Assert.True(!g.isVictory && g.isVictoryPanel[0].activeSelf && !g.gameObject.activeSelf);
+        g.EndAttack();
+        Assert.True(target == null && g.totalPlayerStructuresDestroyed == 1 && g.enemyTop.Count == 1 && !g.panelGO.activeSelf && !g.isPlayerTurn);
+        Frames(10, 0.5f);
+        Assert.True(g.enemyAttackTokens == 4 && g.playerTop.Count == 0 && g.totalEnemyStructuresDestroyed == 1 && g.totalEnemyClicks == 2 && g.isPlayerTurn && !g.panelGO.activeSelf);
+        foreach (Button b in new[] { g.enemyTop[0], g.enemyMid[0], g.enemyBot[0], g.enemyNexus[0] }) Raze(b);
+        Assert.True(!g.isVictory && g.isVictoryPanel[0].activeSelf && !g.gameObject.activeSelf && g.totalEnemyStructuresDestroyed == 5);
         g.EnableStatScreen();
-        Assert.Equal(8f, g.masteryScore.valueToAdd);
-        Assert.Equal((4f, 8f, 20f), (c.fightPhaseScript.xpReward, c.fightPhaseScript.masteryReward, c.fightPhaseScript.beReward));
+        Assert.Equal(0.4f, g.masteryScore.valueToAdd);
+        Assert.Equal((0.2f, 0.4f, 1f), (c.fightPhaseScript.xpReward, c.fightPhaseScript.masteryReward, c.fightPhaseScript.beReward));
+
+        g = Clash(4);
+        foreach (Button b in new[] { g.enemyTop[0], g.enemyTop[1], g.enemyMid[0], g.enemyBot[0], g.enemyNexus[0], g.enemyChampion }) Raze(b);
+        Assert.True(g.isVictory && g.isVictoryPanel[1].activeSelf && g.totalPlayerStructuresDestroyed == 6 && g.totalEnemyStructuresDestroyed == 4 && g.playerChampion != null);
+        Assert.Equal((0.48f, 0.96f, 2.4f), (c.fightPhaseScript.xpReward, c.fightPhaseScript.masteryReward, c.fightPhaseScript.beReward));
         NoErrors();
     }
 
@@ -278,8 +289,7 @@ public class MatchTests : GameTest
     public void ClashLanesClearFrontToBackThenTheNexusThenTheChampion()
     {
         Fighter();
-        ClashGameManager g = Clash();
-        g.totalPlayerClicks = 100;
+        ClashGameManager g = Clash(0);
         List<Button> top = g.enemyTop.ToList();
         Host.Frame();
         Assert.Equal(new[] { true, false, true, true, false, false },
@@ -290,9 +300,6 @@ public class MatchTests : GameTest
         Assert.True(g.enemyNexus[0].interactable && !g.enemyChampion.interactable);
         Raze(g.enemyNexus[0]);
         Assert.True(g.enemyChampion.interactable);
-        Raze(g.enemyChampion);
-        Assert.True(g.isVictory && g.isVictoryPanel[1].activeSelf && g.totalPlayerStructuresDestroyed == 6);
-        Assert.Equal((4f, 8f, 20f), (champSelect.instance.fightPhaseScript.xpReward, champSelect.instance.fightPhaseScript.masteryReward, champSelect.instance.fightPhaseScript.beReward));
     }
 
     [Fact]
