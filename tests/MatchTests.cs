@@ -85,6 +85,7 @@ public class MatchTests : GameTest
         search.searchField.text = "";
         search.Search(c.champPanel);
 
+        Random.InitState(1);
         for (int i = 0; i < 3; i++) Pick(c);
         Assert.Equal(3, c.enemyTeam.Select(s => s.shardName).Except(c.allyTeam.Select(s => s.shardName).Append("Champion 3")).Distinct().Count());
         Host.Frame();
