@@ -23,6 +23,8 @@ public class BEScoreCountup : MonoBehaviour
 
     private void OnEnable()
     {
+        // Disabling the panel stops the count, so the next enable can start one again.
+        corIsStarted = false;
         valueToAdd = champSelect.instance.fightPhaseScript.beReward;
     }
 

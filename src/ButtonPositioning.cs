@@ -26,7 +26,7 @@ public class ButtonPositioning : MonoBehaviour
             texts[1].SetActive(false);
             texts[2].SetActive(false);
             texts[3].SetActive(false);
-            modeSelectToggles.transform.localPosition = new Vector3(-50f, transform.position.y, 0);
+            modeSelectToggles.transform.localPosition = new Vector3(-50f, modeSelectToggles.transform.localPosition.y, 0);
         }
 
         if (toggles[1].isOn)
@@ -35,7 +35,7 @@ public class ButtonPositioning : MonoBehaviour
             texts[1].SetActive(true);
             texts[2].SetActive(false);
             texts[3].SetActive(false);
-            modeSelectToggles.transform.localPosition = new Vector3(140f, transform.position.y, 0);
+            modeSelectToggles.transform.localPosition = new Vector3(140f, modeSelectToggles.transform.localPosition.y, 0);
         }
 
         if (toggles[2].isOn)
@@ -44,7 +44,7 @@ public class ButtonPositioning : MonoBehaviour
             texts[1].SetActive(false);
             texts[2].SetActive(true);
             texts[3].SetActive(false);
-            modeSelectToggles.transform.localPosition = new Vector3(370f, transform.position.y, 0);
+            modeSelectToggles.transform.localPosition = new Vector3(370f, modeSelectToggles.transform.localPosition.y, 0);
         }
 
         if (toggles[3].isOn)
@@ -53,7 +53,7 @@ public class ButtonPositioning : MonoBehaviour
             texts[1].SetActive(false);
             texts[2].SetActive(false);
             texts[3].SetActive(true);
-            modeSelectToggles.transform.localPosition = new Vector3(570f, transform.position.y, 0);
+            modeSelectToggles.transform.localPosition = new Vector3(570f, modeSelectToggles.transform.localPosition.y, 0);
         }
 
     }

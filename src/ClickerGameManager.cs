@@ -40,7 +40,7 @@ public class ClickerGameManager : MonoBehaviour {
         goldText.text = gold.ToString("n0");
 
         gameDuration += Time.deltaTime;
-        timeText.text = string.Format("{0:0}:{1:00}", Mathf.Floor(gameDuration / 60), gameDuration % 60);
+        timeText.text = string.Format("{0:0}:{1:00}", Mathf.Floor(gameDuration / 60), Mathf.Floor(gameDuration % 60));
 
         for (int i = 0; i < laneButtons.Length; i++) {
             if (i == currentLaneIndex) {

@@ -78,9 +78,9 @@ public class EarnCurrency : MonoBehaviour
 
         GameObject rG = Instantiate(rewardPrefab);
         rG.transform.SetParent(transform.parent.gameObject.transform, false);
-        // Uses the raised multiplier, truncated to an int. For example, 10 per click at 1.50 pays
-        // 15, and the popup shows (int)(10 × 1.51) = 15.
-        rG.GetComponent<PopupText>().rewardNum = (int)(BEPerClick * multiplier);
+        // Shows the amount paid, truncated to an int. For example, 10 per click at 1.50 pays and
+        // shows 15.
+        rG.GetComponent<PopupText>().rewardNum = (int)rewardAmount;
 
         SaveGameLoot.instance.SaveGame();
     }

@@ -18,8 +18,8 @@ public class EnemyNPC : MonoBehaviour
     {
         if (health <= 0)
         {
-            // The enemy champion reaching zero health ends the game as a victory.
-            if (gameObject.tag == "EnemyChampion")
+            // The enemy champion reaching zero health ends the game as a victory, once.
+            if (gameObject.tag == "EnemyChampion" && !isDestroyed)
             {
                 EndGame();
             }

@@ -15,6 +15,8 @@ public class Forge : MonoBehaviour
     public Image rightFill;
 
     public int amountToForge;
+    // The keys paid for and not yet granted.
+    private int amountForging;
 
     private void OnEnable()
     {
@@ -55,7 +57,7 @@ public class Forge : MonoBehaviour
 
         requiredFragments.text = Currency.keyFragments + "/" + (amountToForge * 3);
 
-        if (Currency.keyFragments >= (amountToForge * 3))
+        if (Currency.keyFragments >= (amountToForge * 3L))
         {
             forgeBtn.interactable = true;
             anim.SetBool("hasRequiredItems", true);
@@ -72,9 +74,10 @@ public class Forge : MonoBehaviour
     /// </summary>
     public void ForgeItem()
     {
-        if (Currency.keyFragments >= (amountToForge * 3))
+        if (Currency.keyFragments >= (amountToForge * 3L))
         {
             Currency.keyFragments -= (amountToForge * 3);
+            amountForging += amountToForge;
             forgeAnim.SetBool("isForging", true);
         }
     }
@@ -85,7 +88,8 @@ public class Forge : MonoBehaviour
     public void EndForge()
     {
         forgeAnim.SetBool("isForging", false);
-        Currency.numberOfKeys += amountToForge;
+        Currency.numberOfKeys += amountForging;
+        amountForging = 0;
         gameObject.SetActive(false);
     }
 

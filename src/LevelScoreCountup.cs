@@ -22,6 +22,8 @@ public class LevelScoreCountup : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
+        // Disabling the panel stops the count, so the next enable can start one again.
+        corIsStarted = false;
         valueToAdd = champSelect.instance.fightPhaseScript.xpReward;
     }
 

@@ -24,7 +24,8 @@ public class MasteryScoreCountup : MonoBehaviour
     void OnEnable()
     {
         // Read on every enable, so reopening the panel reloads the full reward from the fight
-        // phase.
+        // phase. Disabling the panel stops the count, so the next enable can start one again.
+        corIsStarted = false;
         valueToAdd = champSelect.instance.fightPhaseScript.masteryReward;
     }
 

@@ -23,9 +23,8 @@ public class NPC : MonoBehaviour
         healthText.text = health.ToString();
         if (health <= 0)
         {
-            // An ally champion reaching zero health ends the game as a defeat, and this call
-            // repeats every frame while the object lives.
-            if (gameObject.tag == "AllyChampion")
+            // An ally champion reaching zero health ends the game as a defeat, once.
+            if (gameObject.tag == "AllyChampion" && !isDestroyed)
             {
                EndGame();
             }

@@ -103,6 +103,9 @@ public class OpenSceneButtonControl : MonoBehaviour
     /// </summary>
     public void BonusShard()
     {
+        // A chosen capsule is set aside, so the token draws are not capsule openings.
+        OpenableCapsule capsule = capsuleToOpen;
+        capsuleToOpen = null;
         if (Currency.gEpic > 0)
         {
             for (int i = Currency.gEpic; i > 0; i--)
@@ -132,6 +135,7 @@ public class OpenSceneButtonControl : MonoBehaviour
                 Currency.gUltimate--;
             }
         }
+        capsuleToOpen = capsule;
     }
 
     /// <summary>
@@ -149,7 +153,7 @@ public class OpenSceneButtonControl : MonoBehaviour
             if (rnd <= 40f)
             {
                 // Integer Random.Range excludes the maximum, so champion indices run from 0 to
-                // numberOfChampions - 1. The other bundles below start at 1.
+                // numberOfChampions - 1, and so do the skins below. Icons start at 1.
                 rnum = Random.Range(0, PlayerStats.instance.numberOfChampions);
                 AssetBundle assetBundle = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/champions");
                 drawnChampion = assetBundle.LoadAsset<Shard>("New shard " + rnum);
@@ -161,7 +165,7 @@ public class OpenSceneButtonControl : MonoBehaviour
             }
             else if (rnd <= 82f)
             {
-                rnum = Random.Range(1, PlayerStats.instance.numberOfCommon);
+                rnum = Random.Range(0, PlayerStats.instance.numberOfCommon);
                 AssetBundle assetBundle = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/common");
                 drawnChampion = assetBundle.LoadAsset<Shard>("New shard " + rnum);
                 shardsToAdd.Add(drawnChampion);
@@ -179,7 +183,7 @@ public class OpenSceneButtonControl : MonoBehaviour
             }
             else if (rnd <= 95f)
             {
-                rnum = Random.Range(1, PlayerStats.instance.numberOfEpic);
+                rnum = Random.Range(0, PlayerStats.instance.numberOfEpic);
                 AssetBundle assetBundle = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/epic");
                 drawnChampion = assetBundle.LoadAsset<Shard>("New shard " + rnum);
                 shardsToAdd.Add(drawnChampion);
@@ -188,7 +192,7 @@ public class OpenSceneButtonControl : MonoBehaviour
             }
             else if (rnd <= 98f)
             {
-                rnum = Random.Range(1, PlayerStats.instance.numberOfLegendary);
+                rnum = Random.Range(0, PlayerStats.instance.numberOfLegendary);
                 AssetBundle assetBundle = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/legendary");
                 drawnChampion = assetBundle.LoadAsset<Shard>("New shard " + rnum);
                 shardsToAdd.Add(drawnChampion);
@@ -197,7 +201,7 @@ public class OpenSceneButtonControl : MonoBehaviour
             }
             else if (rnd <= 100f)
             {
-                rnum = Random.Range(1, PlayerStats.instance.numberOfUltimate);
+                rnum = Random.Range(0, PlayerStats.instance.numberOfUltimate);
                 AssetBundle assetBundle = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/ultimate");
                 drawnChampion = assetBundle.LoadAsset<Shard>("New shard " + rnum);
                 shardsToAdd.Add(drawnChampion);
@@ -275,7 +279,7 @@ public class OpenSceneButtonControl : MonoBehaviour
             }
             else if (rnd <= 82f)
             {
-                rnum = Random.Range(1, PlayerStats.instance.numberOfCommon);
+                rnum = Random.Range(0, PlayerStats.instance.numberOfCommon);
                 assetBundle = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/common");
                 drawnChampion = assetBundle.LoadAsset<Shard>("New shard " + rnum);
                 shardsToAdd.Add(drawnChampion);
@@ -293,7 +297,7 @@ public class OpenSceneButtonControl : MonoBehaviour
             }
             else if (rnd <= 95f)
             {
-                rnum = Random.Range(1, PlayerStats.instance.numberOfEpic);
+                rnum = Random.Range(0, PlayerStats.instance.numberOfEpic);
                 assetBundle = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/epic");
                 drawnChampion = assetBundle.LoadAsset<Shard>("New shard " + rnum);
                 shardsToAdd.Add(drawnChampion);
@@ -302,7 +306,7 @@ public class OpenSceneButtonControl : MonoBehaviour
             }
             else if (rnd <= 98f)
             {
-                rnum = Random.Range(1, PlayerStats.instance.numberOfLegendary);
+                rnum = Random.Range(0, PlayerStats.instance.numberOfLegendary);
                 assetBundle = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/legendary");
                 drawnChampion = assetBundle.LoadAsset<Shard>("New shard " + rnum);
                 shardsToAdd.Add(drawnChampion);
@@ -311,7 +315,7 @@ public class OpenSceneButtonControl : MonoBehaviour
             }
             else if (rnd <= 100f)
             {
-                rnum = Random.Range(1, PlayerStats.instance.numberOfUltimate);
+                rnum = Random.Range(0, PlayerStats.instance.numberOfUltimate);
                 assetBundle = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/ultimate");
                 drawnChampion = assetBundle.LoadAsset<Shard>("New shard " + rnum);
                 shardsToAdd.Add(drawnChampion);

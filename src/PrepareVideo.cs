@@ -49,9 +49,9 @@ public class PrepareVideo : MonoBehaviour
 
             SetObjectsActive();
 
-            // At the last frame the next queued clip is swapped in; with none left, the player or
-            // its object may be destroyed.
-            if (player.frame >= (int)player.clip.frameCount)
+            // At the last frame (frames count from 0) the next queued clip is swapped in; with none
+            // left, the player or its object may be destroyed.
+            if (player.frame >= (int)player.clip.frameCount - 1)
             {
                 if (clips.Count > 0)
                 {
@@ -78,7 +78,11 @@ public class PrepareVideo : MonoBehaviour
     public void PrepareTexture(RenderTexture _text, VideoPlayer _player, RawImage _image)
     {
         // The passed texture is replaced by a new one, so the texture field never holds the
-        // created texture.
+        // created texture. The one made on an earlier enable is released first.
+        if (_player.targetTexture != null)
+        {
+            _player.targetTexture.Release();
+        }
         _text = new RenderTexture((int)player.clip.width, (int)player.clip.height, 0);
         _player.targetTexture = _text;
     }

@@ -64,8 +64,7 @@ public class SaveGameLoot : MonoBehaviour
 
         if(Input.GetKeyDown(KeyCode.L))
         {
-            // The load methods append to the inventory lists without clearing them, so each manual
-            // load adds duplicates.
+            // Each load method replaces its inventory list with the saved items.
             LoadGame();
             Debug.Log("LOADING GAME");
         }
@@ -190,6 +189,7 @@ public class SaveGameLoot : MonoBehaviour
 
         // Champions come from the "champions" bundle only; rarity is saved but ignored here.
         AssetBundle commonAsset = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/champions");
+        PlayerInventory.instance.playerInventoryChampions.Clear();
         for (int i = 0; i < savedShards.Length; i++)
         {
             // LoadAsset returns null when the name is not in the bundle, and the next line then
@@ -219,6 +219,7 @@ public class SaveGameLoot : MonoBehaviour
         AssetBundle epicAsset = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/epic");
         AssetBundle legendaryAsset = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/legendary");
         AssetBundle ultimateAsset = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/ultimate");
+        PlayerInventory.instance.playerInventorySkins.Clear();
         for (int i = 0; i < savedShards.Length; i++)
         {
             Shard tempShard;
@@ -259,6 +260,7 @@ public class SaveGameLoot : MonoBehaviour
         SavedItem[] savedShards = JsonHelper.FromJson<SavedItem>(json);
 
         AssetBundle commonAsset = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/icon");
+        PlayerInventory.instance.playerSummonerIcons.Clear();
         for (int i = 0; i < savedShards.Length; i++)
         {
             Shard tempShard = commonAsset.LoadAsset<Shard>(savedShards[i].shardObject);
@@ -277,6 +279,7 @@ public class SaveGameLoot : MonoBehaviour
         SavedCapsule[] savedShards = JsonHelper.FromJson<SavedCapsule>(json);
 
         AssetBundle commonAsset = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/capsule");
+        PlayerInventory.instance.playerCapsules.Clear();
         for (int i = 0; i < savedShards.Length; i++)
         {
             // Each capsule's owned count is written onto the loaded asset, then the asset is added

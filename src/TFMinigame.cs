@@ -126,7 +126,11 @@ public class TFMinigame : MonoBehaviour
 
         yield return new WaitForSeconds(speed);
 
-        ChangeImage();
+        // A stop while waiting keeps the card it stopped on.
+        if (ischangingCards)
+        {
+            ChangeImage();
+        }
         cardIsChanged = false;
     }
 

@@ -123,6 +123,10 @@ public class UpgradePanel : MonoBehaviour
 
     public void SetAllTexts()
     {
+        if (champSelect.instance.fightPhaseScript.selectedChampion == null)
+        {
+            return;
+        }
         SetPrice(healthPrice, healthUpgradePrice);
         SetText(healthAmount, champSelect.instance.fightPhaseScript.selectedChampion.mainShard.champStats.health, 0);
 
@@ -149,6 +153,10 @@ public class UpgradePanel : MonoBehaviour
     /// </summary>
     public void SetItemPrices()
     {
+        if (champSelect.instance.fightPhaseScript.selectedChampion == null)
+        {
+            return;
+        }
         healthUpgradePrice = (champSelect.instance.fightPhaseScript.selectedChampion.mainShard.champStats.health / 10f);
         manaUpgradePrice = (champSelect.instance.fightPhaseScript.selectedChampion.mainShard.champStats.mana / 7f);
         manaRegenUpgradePrice = (champSelect.instance.fightPhaseScript.selectedChampion.mainShard.champStats.manaRegen*3f);

@@ -15,6 +15,7 @@ public class openchestTest : MonoBehaviour
     public GameObject addToLootEffect, addToLootButton, effectGO;
 
     public TextMeshProUGUI shardNameText, rarityText;
+    bool raritySoundPlayed;
 
     void OnEnable()
     {
@@ -54,9 +55,10 @@ public class openchestTest : MonoBehaviour
                 drawnShardImage.gameObject.SetActive(true);
             }
 
-            // An exact frame match means the sound can be skipped if that frame is dropped.
-            if (borderVideo.frame == 5)
+            // Played once from frame 5, even when that frame itself is not seen.
+            if (borderVideo.frame >= 5 && !raritySoundPlayed)
             {
+                raritySoundPlayed = true;
                 PlayRaritySound();
             }
 
@@ -121,6 +123,7 @@ public class openchestTest : MonoBehaviour
     {
         borderVideo.isLooping = false;
         borderVideo.clip = borderVideos[0];
+        raritySoundPlayed = false;
         rarityVideo.gameObject.SetActive(false);
         legacyImage.gameObject.SetActive(false);
         shardNameText.gameObject.SetActive(false);

@@ -116,6 +116,9 @@ namespace UnityEngine
     public class RenderTexture : Texture
     {
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+
+        /// <summary>No graphics device here, so there is no texture memory to free.</summary>
+        public void Release() { }
     }
 
     public class Sprite : Object

@@ -110,7 +110,7 @@ namespace UnityEngine.Video
         public double frameRate = 30;
     }
 
-    /// <summary>Plays on enable and a new clip starts at frame 0; the frame follows game time while playing and stops at the last frame.</summary>
+    /// <summary>Plays on enable and a new clip starts at frame 0; the frame follows game time while playing and stops at the last one, frameCount - 1.</summary>
     public class VideoPlayer : Behaviour
     {
         VideoClip current;
@@ -130,11 +130,11 @@ namespace UnityEngine.Video
                 playing = true;
             }
         }
-        public long frame => current ? Math.Min((long)(seconds * current.frameRate + 1e-6), (long)current.frameCount) : -1;
+        public long frame => current ? Math.Min((long)(seconds * current.frameRate + 1e-6), (long)current.frameCount - 1) : -1;
 
         public void Play()
         {
-            if (current && frame >= (long)current.frameCount) seconds = 0;
+            if (current && seconds >= current.frameCount / current.frameRate) seconds = 0;
             playing = true;
         }
 

@@ -34,7 +34,7 @@ public class EarnTests : GameTest
         Assert.Equal(1.5f, earn.multiplier);
         Assert.True(File.Exists(saveFolder + "/playerStats.sav"));
         Host.Frame();
-        Assert.Equal("<sprite=4> 15", canvas.transform.GetChild(1).GetComponent<PopupText>().rewardNumText.text);
+        Assert.Equal("<sprite=4> 10", canvas.transform.GetChild(1).GetComponent<PopupText>().rewardNumText.text);
         earn.EarnBE();
         Assert.Equal(1025f, Currency.blueEssence);
         Assert.Equal(2f, earn.multiplier);

@@ -39,8 +39,10 @@ public class EffectTests : GameTest
             seen.Add(game.image.texture);
         }
         Assert.True(seen.Count > 1);
+        Texture stopped = game.image.texture;
         game.StopGame();
         Host.Frame(0.25f);
+        Assert.Same(stopped, game.image.texture);
         float won = new Dictionary<string, float> { ["blue card"] = 200, ["yellow card"] = 50, ["red card"] = 0 }[game.image.texture.name];
         Assert.Equal(won, game.currentBet);
         game.CashOut();

@@ -295,6 +295,7 @@ public class LootTests : GameTest
         Assert.Equal(3, drawn.Select(s => s.shardName).Distinct().Count());
         var reveal = Reveal();
         RevealAll(reveal);
+        Assert.True(AudioManager.instance.sounds.First(s => s.name == "ultimate").source.isPlaying);
         Assert.Empty(open.shardsToAdd);
         Assert.False(open.preventionPanel.activeSelf);
         foreach (Shard shard in drawn)
@@ -371,6 +372,21 @@ public class LootTests : GameTest
             Assert.Equal(expected, open.shardsToAdd.Last().rarity);
         }
         Assert.Equal(24, open.shardsToAdd.Count);
+
+        // Every skin of a band can be drawn, from a chest and from a capsule.
+        foreach ((float roll, OpenableCapsule from) in new (float, OpenableCapsule)[] { (50f, null), (100f, null), (50f, capsule) })
+        {
+            open.capsuleToOpen = from;
+            capsule.minPercent = capsule.maxPercent = roll;
+            var names = new HashSet<string>();
+            for (int i = 0; i < 50; i++) { open.OpenChest(roll, roll); names.Add(open.shardsToAdd.Last().name); }
+            Assert.Equal(5, names.Count);
+        }
+
+        // With a capsule chosen, a bonus token still draws from its rarity band.
+        Currency.gEpic = 1;
+        open.BonusShard();
+        Assert.Equal((rarity.Epic, 0, capsule), (open.shardsToAdd.Last().rarity, Currency.gEpic, open.capsuleToOpen));
     }
 
     [Fact]
@@ -460,12 +476,14 @@ public class LootTests : GameTest
         Assert.Equal(("7/6", 1f), (forge.requiredFragments.text, forge.rightFill.fillAmount));
         forge.ForgeItem();
         Assert.Equal((1, 0, true), (Currency.keyFragments, Currency.numberOfKeys, forge.forgeAnim.GetBool("isForging")));
+        forge.amountField.text = "3";
+        Host.Frame();
         forge.EndForge();
         Assert.Equal((2, false, false), (Currency.numberOfKeys, forge.forgeAnim.GetBool("isForging"), forge.gameObject.activeSelf));
 
         forge.gameObject.SetActive(true);
         Host.Frame();
-        Assert.Equal(("1/6", false, 1 / 6f), (forge.requiredFragments.text, forge.forgeBtn.interactable, forge.rightFill.fillAmount));
+        Assert.Equal(("1/9", false, 1 / 9f), (forge.requiredFragments.text, forge.forgeBtn.interactable, forge.rightFill.fillAmount));
         forge.ForgeItem();
         Assert.Equal(1, Currency.keyFragments);
         forge.amountField.text = "0";

@@ -104,9 +104,10 @@ public class MatchTests : GameTest
 
         c.ConfirmFinalisationChoices();
         Host.Frame();
+        UpgradePanel upgrades = Host.Make<UpgradePanel>();
+        Host.Frame();
         c.allyTeamScripts[1].ClickOnButton(1);
         Assert.Same(c.allyTeamScripts[1], c.fightPhaseScript.selectedChampion);
-        UpgradePanel upgrades = Host.Make<UpgradePanel>();
         Host.Frame();
         upgrades.UpgradeHP();
         upgrades.UpgradeCritical();
@@ -326,6 +327,18 @@ public class MatchTests : GameTest
         Assert.Equal("border 1", stats.masteryBorderImage.sprite.name);
         Assert.Contains("\"masteryLevel\":1", System.IO.File.ReadAllText(saveFolder + "/championShards.sav"));
         Assert.Contains("\"playerLevel\":3", System.IO.File.ReadAllText(saveFolder + "/playerStats.sav"));
+
+        // Panels switched away mid-count count a later fight's rewards when they open again.
+        var panels = new[] { mastery.gameObject, level.gameObject, be.gameObject };
+        foreach ((float reward, int frames) in new[] { (100f, 50), (200f, 105) })
+        {
+            (c.fightPhaseScript.masteryReward, c.fightPhaseScript.xpReward, c.fightPhaseScript.beReward) = (reward, reward, reward);
+            foreach (GameObject panel in panels) panel.SetActive(true);
+            Frames(frames);
+            foreach (GameObject panel in panels) panel.SetActive(false);
+        }
+        Assert.Equal((2250f, 1550f), (fighter.shardStat.masteryLevelXP, Currency.blueEssence));
+        Assert.Equal((4, 100f), (PlayerStats.instance.playerLevel, PlayerStats.instance.playerXP));
         NoErrors();
     }
 }

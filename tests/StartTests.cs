@@ -112,7 +112,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void KeyLLoadsTheSaveAgainOnTopOfTheInventory()
+    public void KeyLLoadsTheSaveAgainInPlaceOfTheInventory()
     {
         FirstScene();
         Host.Make<WelcomePanel>();
@@ -121,6 +121,7 @@ public class StartTests : GameTest
         Host.Press("l");
         Host.Frame();
         Assert.Equal(1, Currency.numberOfKeys);
-        Assert.Equal(2, PlayerInventory.instance.playerInventoryChampions.Count);
+        Assert.Single(PlayerInventory.instance.playerInventoryChampions);
+        Assert.Single(PlayerInventory.instance.playerSummonerIcons);
     }
 }
