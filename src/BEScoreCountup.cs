@@ -44,7 +44,7 @@ public class BEScoreCountup : MonoBehaviour
     {
         // The step size is fixed from the starting reward. For example, 2500 gives 25 per step,
         // and with waitTime 0.02 it takes about 2 seconds.
-        var percent = valueToAdd / 100f * 1f;
+        var percent = valueToAdd / 100f;
         for (int i = 0; i < 100; i++)
         {
             Currency.blueEssence += percent;

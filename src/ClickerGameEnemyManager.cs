@@ -57,9 +57,8 @@ public class ClickerGameEnemyManager : MonoBehaviour {
         // minion 5 in a random lane.
         if (gold <= 125 && gold >= 25) {
             testBool = true;
-            // gold is an int, so gold / 25 is already integer division before Floor.
-            int indexToSpawn = (int)Mathf.Floor(gold / 25) - 1;
-            gold -= (int)Mathf.Floor(gold / 25) * 25;
+            int indexToSpawn = gold / 25 - 1;
+            gold -= gold / 25 * 25;
             yield return new WaitForSeconds(1);
             SpawnMinion(indexToSpawn, ClickerGameManager.instance.currentLaneIndex);
             testBool = false;

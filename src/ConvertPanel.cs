@@ -22,7 +22,7 @@ public class ConvertPanel : MonoBehaviour {
         oeTexts[0].text = "-" + oeSlider.value.ToString("n0");
         // OE gained is floor(BE * moreOELevel * 0.2), for example 100 BE at level 3 gives 60.
         // Level 0 gives nothing.
-        oeTexts[1].text = "+" + Mathf.Floor((oeSlider.value * PlayerStats.instance.runeStats.moreOELevel * 0.2f)).ToString("n0");
+        oeTexts[1].text = "+" + Mathf.Floor(oeSlider.value * PlayerStats.instance.runeStats.moreOELevel * 0.2f).ToString("n0");
     }
 
     public void OEToBE() {
@@ -40,7 +40,7 @@ public class ConvertPanel : MonoBehaviour {
         if (oeSlider.value > 0) {
             if (Currency.blueEssence >= oeSlider.value) {
                 Currency.blueEssence -= oeSlider.value;
-                Currency.orangeEssence += Mathf.Floor((oeSlider.value * PlayerStats.instance.runeStats.moreOELevel * 0.2f));
+                Currency.orangeEssence += Mathf.Floor(oeSlider.value * PlayerStats.instance.runeStats.moreOELevel * 0.2f);
                 SaveGameLoot.instance.SaveGame();
             }
         }

@@ -60,7 +60,7 @@ public class DisplayInventory : MonoBehaviour
 
             if (playerInventoryScript.playerInventorySkins[i].shardObject.isLegacy)
             {
-                RawImage legacy = Instantiate(legacyImage, inventoryImage.transform);
+                Instantiate(legacyImage, inventoryImage.transform);
             }
 
             // The image prefab must carry a SkinInfo. The shard's data is copied onto it so the

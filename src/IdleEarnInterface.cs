@@ -37,9 +37,9 @@ public class IdleEarnInterface : MonoBehaviour
 
         // Time left is cut to whole seconds and shown as m:ss. For example, 125.7 seconds left
         // shows "2:05".
-        beTimerLeft.text = (((int)(IdleEarn.instance.maxBESeconds - IdleEarn.instance.BESeconds) / 60)).ToString() + ":" + string.Format("{0:00}", (((int)(IdleEarn.instance.maxBESeconds - IdleEarn.instance.BESeconds) % 60)));
-        oeTimerLeft.text = (((int)(IdleEarn.instance.maxOESeconds - IdleEarn.instance.OESeconds) / 60)).ToString() + ":" + string.Format("{0:00}", (((int)(IdleEarn.instance.maxOESeconds - IdleEarn.instance.OESeconds) % 60)));
-        keyTimerLeft.text = (((int)(IdleEarn.instance.maxKeySeconds - IdleEarn.instance.keySeconds) / 60)).ToString() + ":" + string.Format("{0:00}", (((int)(IdleEarn.instance.maxKeySeconds - IdleEarn.instance.keySeconds) % 60)));
-        chestTimerLeft.text = (((int)(IdleEarn.instance.maxChestSeconds - IdleEarn.instance.chestSeconds) / 60)).ToString() + ":" + string.Format("{0:00}", (((int)(IdleEarn.instance.maxChestSeconds - IdleEarn.instance.chestSeconds) % 60)));
+        beTimerLeft.text = ((int)(IdleEarn.instance.maxBESeconds - IdleEarn.instance.BESeconds) / 60).ToString() + ":" + string.Format("{0:00}", (int)(IdleEarn.instance.maxBESeconds - IdleEarn.instance.BESeconds) % 60);
+        oeTimerLeft.text = ((int)(IdleEarn.instance.maxOESeconds - IdleEarn.instance.OESeconds) / 60).ToString() + ":" + string.Format("{0:00}", (int)(IdleEarn.instance.maxOESeconds - IdleEarn.instance.OESeconds) % 60);
+        keyTimerLeft.text = ((int)(IdleEarn.instance.maxKeySeconds - IdleEarn.instance.keySeconds) / 60).ToString() + ":" + string.Format("{0:00}", (int)(IdleEarn.instance.maxKeySeconds - IdleEarn.instance.keySeconds) % 60);
+        chestTimerLeft.text = ((int)(IdleEarn.instance.maxChestSeconds - IdleEarn.instance.chestSeconds) / 60).ToString() + ":" + string.Format("{0:00}", (int)(IdleEarn.instance.maxChestSeconds - IdleEarn.instance.chestSeconds) % 60);
     }
 }

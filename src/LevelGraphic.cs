@@ -23,8 +23,8 @@ public class LevelGraphic : MonoBehaviour
         xpText.text = Mathf.Floor(PlayerStats.instance.playerXP).ToString("n0") + " / " + PlayerStats.instance.requiredXP.ToString("n0") + " XP";
         // The divisor is 1.05 times requiredXP, so the bar reaches about 95% when XP equals
         // requiredXP. For example, 1000 of 1000 fills 0.952.
-        fillImage.fillAmount = (PlayerStats.instance.playerXP * 1f / (PlayerStats.instance.requiredXP * 1.05f));
-        bottomFillImage.fillAmount = (PlayerStats.instance.playerXP * 1f / (PlayerStats.instance.requiredXP * 1.05f));
+        fillImage.fillAmount = PlayerStats.instance.playerXP / (PlayerStats.instance.requiredXP * 1.05f);
+        bottomFillImage.fillAmount = PlayerStats.instance.playerXP / (PlayerStats.instance.requiredXP * 1.05f);
         bottomLevelText.text = PlayerStats.instance.playerLevel.ToString("n0");
 
         // Tiers change at levels 30, 50, 75, 100, 125, 150 and 175. sprites and colors each need

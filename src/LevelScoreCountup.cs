@@ -56,7 +56,7 @@ public class LevelScoreCountup : MonoBehaviour
     /// </summary>
     IEnumerator CountScore()
     {
-        float percent = (valueToAdd/100) * 1f;
+        float percent = valueToAdd/100;
 
         for (int i = 0; i < 100; i++)
         {

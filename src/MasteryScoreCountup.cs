@@ -95,7 +95,7 @@ public class MasteryScoreCountup : MonoBehaviour
     /// </summary>
     IEnumerator CountScore()
     {
-        float percent = (valueToAdd / 100) * 1;
+        float percent = valueToAdd / 100;
         for (int index = 0; index < 100; index++)
         {
             champSelect.instance.fightPhaseScript.selectedChampion.mainShard.shardStat.masteryLevelXP += percent;

@@ -245,8 +245,7 @@ public class OpenSceneButtonControl : MonoBehaviour
         // equal odds.
         if (capsuleToOpen.chooseBetweenShards.Length > 0)
         {
-            int rndNumber = 0;
-            rndNumber = Random.Range(0, capsuleToOpen.chooseBetweenShards.Length);
+            int rndNumber = Random.Range(0, capsuleToOpen.chooseBetweenShards.Length);
             AssetBundle assetBundle;
             if (capsuleToOpen.chooseBetweenShards[rndNumber].shardRarity == rarity.Champion)
             {

@@ -13,7 +13,6 @@ public class ScaleToFit : MonoBehaviour
         playerInventoryScript = FindObjectOfType<PlayerInventory>();
 
         // 10 skins add 40 units to the current height.
-        float test4 = playerInventoryScript.playerInventorySkins.Count * 4;
-        test.sizeDelta = new Vector2(test.sizeDelta.x, test.sizeDelta.y + test4);
+        test.sizeDelta = new Vector2(test.sizeDelta.x, test.sizeDelta.y + playerInventoryScript.playerInventorySkins.Count * 4);
     }
 }

@@ -204,7 +204,7 @@ public class champSelect : MonoBehaviour {
 
             // Assets are named "New shard N", with N drawn from 0 up to but not including
             // numberOfChampions.
-            Shard loadedShard = pickPhaseScript.championsBundle.LoadAsset<Shard> ("New shard " + UnityEngine.Random.Range(0, PlayerStats.instance.numberOfChampions));
+            Shard loadedShard = pickPhaseScript.championsBundle.LoadAsset<Shard> ("New shard " + Random.Range(0, PlayerStats.instance.numberOfChampions));
 
             // The loop redraws until a champion is free. It never ends if every champion is
             // already taken, or banned outside mode 0.
@@ -212,7 +212,7 @@ public class champSelect : MonoBehaviour {
                 // Prevent from having duplicate champions
                 while (allyTeam.Any(i => i.shardName == loadedShard.shardName) || enemyTeam.Any(i => i.shardName == loadedShard.shardName)) {
                     Debug.LogError("Duplicate");
-                    loadedShard = pickPhaseScript.championsBundle.LoadAsset<Shard>("New shard " + UnityEngine.Random.Range(0, PlayerStats.instance.numberOfChampions));
+                    loadedShard = pickPhaseScript.championsBundle.LoadAsset<Shard>("New shard " + Random.Range(0, PlayerStats.instance.numberOfChampions));
                 }
             } else {
                 while (banPhaseScript.bannedShards.Any(i => i.shardName == loadedShard.shardName) 
@@ -220,7 +220,7 @@ public class champSelect : MonoBehaviour {
                     || allyTeam.Any(i => i.shardName == loadedShard.shardName) 
                     || enemyTeam.Any(i => i.shardName == loadedShard.shardName)) {
                     Debug.LogError("Duplicate");
-                    loadedShard = pickPhaseScript.championsBundle.LoadAsset<Shard> ("New shard " + UnityEngine.Random.Range(0, PlayerStats.instance.numberOfChampions));
+                    loadedShard = pickPhaseScript.championsBundle.LoadAsset<Shard> ("New shard " + Random.Range(0, PlayerStats.instance.numberOfChampions));
                 }
             }
             
