@@ -9,10 +9,10 @@ public class ASDF : MonoBehaviour
     public GameObject canvasGO;
     public void EnableObjects()
     {
-        GameObject yo = Instantiate(GO, canvasGO.transform,false);
+        GameObject spawned = Instantiate(GO, canvasGO.transform,false);
         // Integer Random.Range excludes its maximum, so x falls in -180..149 and y in 75..249
         // (canvas-local units).
-        yo.transform.localPosition = new Vector3(Random.Range(-180, 150), Random.Range(75, 250),0);
+        spawned.transform.localPosition = new Vector3(Random.Range(-180, 150), Random.Range(75, 250),0);
 
     }
 

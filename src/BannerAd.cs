@@ -31,9 +31,9 @@ public class BannerAd : MonoBehaviour
     }
     void Start()
     {
-        string device = "ca-app-pub-0000000000000000~0000000000";
+        string appId = "ca-app-pub-0000000000000000~0000000000";
         // The SDK is initialised before the rewarded video instance is used or loaded.
-        MobileAds.Initialize(device);
+        MobileAds.Initialize(appId);
         rewardBasedVideo = RewardBasedVideoAd.Instance;
         // The reward handler is attached once here; adding it again would grant the reward twice
         // for one view.
@@ -50,7 +50,7 @@ public class BannerAd : MonoBehaviour
 
     public void RequestBanner()
     {
-        string device = "ca-app-pub-0000000000000000/0000000000";
+        string adUnitId = "ca-app-pub-0000000000000000/0000000000";
 
         // Clean up banner ad before creating a new one.
         if (bannerView != null)
@@ -58,7 +58,7 @@ public class BannerAd : MonoBehaviour
             this.bannerView.Destroy();
         }
         // Create a smart banner at the top of the screen.
-        this.bannerView = new BannerView(device, AdSize.SmartBanner, AdPosition.Top);
+        this.bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Top);
 
         // Called when an ad request has successfully loaded.
         this.bannerView.OnAdLoaded += this.HandleAdLoaded;
@@ -91,12 +91,12 @@ public class BannerAd : MonoBehaviour
 
     public void LoadRewardBasedAD()
     {
-        string device = "ca-app-pub-0000000000000000/0000000000";
+        string adUnitId = "ca-app-pub-0000000000000000/0000000000";
 
         // Create an empty ad request.
         AdRequest request = new AdRequest.Builder().Build();
         // Load the rewarded video with the request.
-        this.rewardBasedVideo.LoadAd(request, device);
+        this.rewardBasedVideo.LoadAd(request, adUnitId);
     }
 
     public void HideBanner()

@@ -25,7 +25,7 @@ public class CalculateMastery : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartCoroutine(test());
+        StartCoroutine(FindHighestMastery());
     }
 
     // Update is called once per frame
@@ -69,7 +69,7 @@ public class CalculateMastery : MonoBehaviour
     /// <summary>
     /// Waits one frame before asking PlayerStats, so the instance and its data are set up by then.
     /// </summary>
-    IEnumerator test()
+    IEnumerator FindHighestMastery()
     {
         yield return null;
         shard = PlayerStats.instance.CalculateMastery();

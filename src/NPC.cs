@@ -59,16 +59,16 @@ public class NPC : MonoBehaviour
     {
         if (collision.collider.tag == "Enemy" || collision.collider.tag == "EnemyChampion")
         {
-            var otherHealth = collision.collider.GetComponent<EnemyNPC>();
+            var enemy = collision.collider.GetComponent<EnemyNPC>();
             //deal damage
-            int damageToDeal = otherHealth.health * otherHealth.damage;
-            otherHealth.health -= health * damage;
+            int damageToDeal = enemy.health * enemy.damage;
+            enemy.health -= health * damage;
             health -= damageToDeal;
 
             //play animation
-            if (otherHealth.anim != null)
+            if (enemy.anim != null)
             {
-                otherHealth.anim.SetBool("isHit", true);
+                enemy.anim.SetBool("isHit", true);
             }
             if(anim != null)
             {

@@ -6,9 +6,9 @@ public class Inventory
 {
     public Shard shardObject;
 
-    public Inventory(Shard shardGO)
+    public Inventory(Shard shard)
     {
-        this.shardObject = shardGO;
+        this.shardObject = shard;
     }
 }
 

@@ -75,7 +75,7 @@ public class PrepareVideo : MonoBehaviour
         }
     }
 
-    public void PrepareTexture(RenderTexture _text, VideoPlayer _player, RawImage _image)
+    public void PrepareTexture(RenderTexture _texture, VideoPlayer _player, RawImage _image)
     {
         // The passed texture is replaced by a new one, so the texture field never holds the
         // created texture. The one made on an earlier enable is released first.
@@ -83,8 +83,8 @@ public class PrepareVideo : MonoBehaviour
         {
             _player.targetTexture.Release();
         }
-        _text = new RenderTexture((int)player.clip.width, (int)player.clip.height, 0);
-        _player.targetTexture = _text;
+        _texture = new RenderTexture((int)player.clip.width, (int)player.clip.height, 0);
+        _player.targetTexture = _texture;
     }
 
     public void SetObjectsActive()

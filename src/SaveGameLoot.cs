@@ -188,13 +188,13 @@ public class SaveGameLoot : MonoBehaviour
         SavedItem[] savedShards = JsonHelper.FromJson<SavedItem>(json);
 
         // Champions come from the "champions" bundle only; rarity is saved but ignored here.
-        AssetBundle commonAsset = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/champions");
+        AssetBundle championsAsset = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/champions");
         PlayerInventory.instance.playerInventoryChampions.Clear();
         for (int i = 0; i < savedShards.Length; i++)
         {
             // LoadAsset returns null when the name is not in the bundle, and the next line then
             // throws.
-            Shard tempShard = commonAsset.LoadAsset<Shard>(savedShards[i].shardObject);
+            Shard tempShard = championsAsset.LoadAsset<Shard>(savedShards[i].shardObject);
             // This writes onto the loaded asset object itself, not onto a copy.
             tempShard.shardStat = savedShards[i].shardStat;
 
@@ -205,7 +205,7 @@ public class SaveGameLoot : MonoBehaviour
         }
         // Unload(false) frees the bundle but keeps the assets already loaded, so the inventory
         // references stay valid.
-        commonAsset.Unload(false);
+        championsAsset.Unload(false);
     }
 
     // Loads all playerInventorySkins
@@ -259,16 +259,16 @@ public class SaveGameLoot : MonoBehaviour
 
         SavedItem[] savedShards = JsonHelper.FromJson<SavedItem>(json);
 
-        AssetBundle commonAsset = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/icon");
+        AssetBundle iconAsset = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/icon");
         PlayerInventory.instance.playerSummonerIcons.Clear();
         for (int i = 0; i < savedShards.Length; i++)
         {
-            Shard tempShard = commonAsset.LoadAsset<Shard>(savedShards[i].shardObject);
+            Shard tempShard = iconAsset.LoadAsset<Shard>(savedShards[i].shardObject);
             tempShard.shardStat = savedShards[i].shardStat;
 
             PlayerInventory.instance.playerSummonerIcons.Add(new Inventory(tempShard));
         }
-        commonAsset.Unload(false);
+        iconAsset.Unload(false);
     }
 
     // Loads all playerCapsules
@@ -276,20 +276,20 @@ public class SaveGameLoot : MonoBehaviour
     {
         string json = File.ReadAllText(Application.persistentDataPath + "/capsuleShards.sav");
 
-        SavedCapsule[] savedShards = JsonHelper.FromJson<SavedCapsule>(json);
+        SavedCapsule[] savedCapsules = JsonHelper.FromJson<SavedCapsule>(json);
 
-        AssetBundle commonAsset = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/capsule");
+        AssetBundle capsuleAsset = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/capsule");
         PlayerInventory.instance.playerCapsules.Clear();
-        for (int i = 0; i < savedShards.Length; i++)
+        for (int i = 0; i < savedCapsules.Length; i++)
         {
             // Each capsule's owned count is written onto the loaded asset, then the asset is added
             // to the inventory.
-            OpenableCapsule tempCapsule = commonAsset.LoadAsset<OpenableCapsule>(savedShards[i].capsuleName);
-            tempCapsule.amountOwned = savedShards[i].ownedTimes;
+            OpenableCapsule tempCapsule = capsuleAsset.LoadAsset<OpenableCapsule>(savedCapsules[i].capsuleName);
+            tempCapsule.amountOwned = savedCapsules[i].ownedTimes;
 
             PlayerInventory.instance.playerCapsules.Add(tempCapsule);
         }
-        commonAsset.Unload(false);
+        capsuleAsset.Unload(false);
     }
 
     // Loads playerStats
@@ -320,11 +320,11 @@ public class SaveGameLoot : MonoBehaviour
         // opened.
         if (PlayerStats.instance.summonerIconName != string.Empty && PlayerStats.instance.summonerIconName != "unknown champion image")
         {
-            AssetBundle commonAsset = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/icon");
+            AssetBundle iconAsset = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/icon");
             // Bundle asset names carry the "New shard " prefix before the saved sprite name.
-            Shard summonerIcon = commonAsset.LoadAsset<Shard>("New shard " + PlayerStats.instance.summonerIconName);
+            Shard summonerIcon = iconAsset.LoadAsset<Shard>("New shard " + PlayerStats.instance.summonerIconName);
             PlayerStats.instance.summonerIcon = summonerIcon.image;
-            commonAsset.Unload(false);
+            iconAsset.Unload(false);
         }
     }       
 

@@ -40,11 +40,11 @@ public class ScaleLoot : MonoBehaviour
         summonerIconTemp = summonerIconPanelGO.transform.childCount / 4f;
         summonerIconTemp = Mathf.Ceil(summonerIconTemp);
         summonerIconsPanel.sizeDelta = new Vector2(summonerIconsPanel.sizeDelta.x, 45 + summonerIconTemp * 100 - summonerIconTemp * 10);
-        float i;
+        float totalRows;
         // The ward skins panel is not included in this total.
-        i = championTemp + materialTemp + skinTemp + summonerIconTemp;
+        totalRows = championTemp + materialTemp + skinTemp + summonerIconTemp;
         // The container height uses only the 90-per-row figure, without the 45-unit headers of
         // each panel.
-        Main.sizeDelta = new Vector2(Main.sizeDelta.x, i * 90);
+        Main.sizeDelta = new Vector2(Main.sizeDelta.x, totalRows * 90);
     }
 }

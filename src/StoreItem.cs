@@ -56,23 +56,23 @@ public class StoreItem : MonoBehaviour
     void AddCapsule()
     {
         // ADD CAPSULES
-        AssetBundle capsules = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/capsule");
-        OpenableCapsule caps = capsules.LoadAsset<OpenableCapsule>(capsuleToBuy.name);
+        AssetBundle capsuleBundle = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/capsule");
+        OpenableCapsule capsule = capsuleBundle.LoadAsset<OpenableCapsule>(capsuleToBuy.name);
 
         for(int i = 0; i < PlayerInventory.instance.playerCapsules.Count; i++)
         {
-            if(PlayerInventory.instance.playerCapsules[i].name == caps.name)
+            if(PlayerInventory.instance.playerCapsules[i].name == capsule.name)
             {
                 PlayerInventory.instance.playerCapsules[i].amountOwned++;
                 // The bundle is unloaded on both paths because loading it again while it
                 // is loaded fails. Unload(false) keeps the loaded capsule usable.
-                capsules.Unload(false);
+                capsuleBundle.Unload(false);
                 return;
             }
         }
 
-        PlayerInventory.instance.playerCapsules.Add(caps);
+        PlayerInventory.instance.playerCapsules.Add(capsule);
 
-        capsules.Unload(false);
+        capsuleBundle.Unload(false);
     }
 }

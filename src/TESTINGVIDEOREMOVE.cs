@@ -4,13 +4,13 @@ using UnityEngine.Video;
 
 public class TESTINGVIDEOREMOVE : MonoBehaviour
 {
-    RenderTexture text;
+    RenderTexture texture;
     public VideoPlayer player;
     public RawImage image;
 
     void Awake()
     {
-       PrepareTexture(text, player, image);
+       PrepareTexture(texture, player, image);
     }
     void OnEnable()
     {
@@ -33,11 +33,11 @@ public class TESTINGVIDEOREMOVE : MonoBehaviour
     }
 
 
-public void PrepareTexture(RenderTexture _text, VideoPlayer _player, RawImage _image)
+public void PrepareTexture(RenderTexture _texture, VideoPlayer _player, RawImage _image)
     {
         // The render texture matches the clip size and has no depth buffer.
-        _text = new RenderTexture((int)player.clip.width, (int)player.clip.height, 0);
-        _player.targetTexture = _text;
+        _texture = new RenderTexture((int)player.clip.width, (int)player.clip.height, 0);
+        _player.targetTexture = _texture;
 
     }
 }

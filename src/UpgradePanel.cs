@@ -165,11 +165,11 @@ public class UpgradePanel : MonoBehaviour
         APUpgradePrice = (champSelect.instance.fightPhaseScript.selectedChampion.mainShard.champStats.abilityPower / 5f);
         speedUpgradePrice = ( (champSelect.instance.fightPhaseScript.selectedChampion.mainShard.champStats.attackSpeed) *15f) ;
     }
-    public void SetPrice(TextMeshProUGUI _textToSet, float _amountToDivide)
+    public void SetPrice(TextMeshProUGUI _textToSet, float _price)
     {
         // "n0" rounds to whole units. With comma grouping, 12345.6 shows "12 346", and only commas
         // become spaces.
-        _textToSet.text = "<sprite=4> " + _amountToDivide.ToString("n0").Replace(",", " ");
+        _textToSet.text = "<sprite=4> " + _price.ToString("n0").Replace(",", " ");
     }
 
     public void SetText(TextMeshProUGUI _textToSet, float _amount, int decimals)

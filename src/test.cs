@@ -21,7 +21,7 @@ public class test : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        AssetBundle champion = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/champions");
+        AssetBundle championBundle = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/champions");
 
         string jsonText = File.ReadAllText(Application.persistentDataPath + "/championShards.sav");
                             
@@ -29,7 +29,7 @@ public class test : MonoBehaviour
 
         for (int i = 0; i < PlayerStats.instance.numberOfChampions; i++)
         {
-            Shard shardToAdd = champion.LoadAsset<Shard>("New shard " + i);
+            Shard shardToAdd = championBundle.LoadAsset<Shard>("New shard " + i);
           
             GameObject collectionItemGO = Instantiate(prefab, parentGO.transform);
             collectionItemGO.name = shardToAdd.shardName;
@@ -50,7 +50,7 @@ public class test : MonoBehaviour
         }
 
         // Unload(false) keeps the loaded shards usable after the bundle is freed.
-        champion.Unload(false);
+        championBundle.Unload(false);
   
     }
 }
