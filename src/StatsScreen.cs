@@ -110,8 +110,6 @@ public class StatsScreen : MonoBehaviour
         }
         // Update level
         levelText.text = "Level " + PlayerStats.instance.playerLevel.ToString();
-        // If playerXP and requiredXP are both integers, this division truncates and the bar reads
-        // 0 until full.
         levelFillImage.fillAmount = PlayerStats.instance.playerXP / PlayerStats.instance.requiredXP;
         // Update mastery border
         masteryBorderImage.sprite = masteryImages[shardStat.masteryLevel];

@@ -119,7 +119,6 @@ public class TFMinigame : MonoBehaviour
         }
     }
 
-    //#1
     IEnumerator Wait()
     {
         cardIsChanged = true;
@@ -134,7 +133,6 @@ public class TFMinigame : MonoBehaviour
         cardIsChanged = false;
     }
 
-    //#2
     void ChangeImage()
     {
         // These checks treat index 0 as blue, 1 as red and 2 as yellow, so the rerolls keep the
