@@ -18,7 +18,7 @@ public class ChampionSearch : MonoBehaviour
             for (int i = 0; i < _GO.transform.childCount; i++)
             {
                 GameObject tempGO = _GO.transform.GetChild(i).gameObject;
-                if (!System.String.IsNullOrEmpty(searchField.text))
+                if (!string.IsNullOrEmpty(searchField.text))
                 {
 
                     // This matches GameObject names, not shard data, so the results depend on how
